@@ -1,5 +1,4 @@
 using DallaVo.Ui;
-using DallaVo.Ui.Style;
 
 namespace Template
 {

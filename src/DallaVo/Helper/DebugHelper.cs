@@ -156,9 +156,9 @@ namespace DallaVo.Helper
 			var tailRadius = (l * 0.1f );
 			
 			Normal axis			= Normal.FromNonNormalisedVector(v);
-			// 0.707 is about cos 45°: when the axis lies within about 45° of forward, up is used
-			// as the reference so the cross product stays away from zero.
-			Normal perpDirection= Normal.Dot(axis, Normal.forward) > 0.707f ? Normal.Cross(axis, Normal.up) : Normal.Cross(axis, Normal.forward);
+			// 0.707 is about cos 45°: when the axis lies within about 45° of forward or of back, up
+			// is used as the reference so the cross product stays away from zero.
+			Normal perpDirection= Math.Abs(Normal.Dot(axis, Normal.forward)) > 0.707f ? Normal.Cross(axis, Normal.up) : Normal.Cross(axis, Normal.forward);
 			// perp1 and perp2 are both perpendicular to the axis and to each other, giving four
 			// fins in a cross.
 			Normal perp1		= Normal.Cross( axis, perpDirection );

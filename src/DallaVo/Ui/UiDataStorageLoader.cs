@@ -1,3 +1,4 @@
+using Unity;
 using UnityEngine;
 
 namespace DallaVo.Ui

@@ -79,7 +79,7 @@ namespace DallaVo.Ui
                 // colon goes in only after an earlier part, so Seconds plus Milliseconds gives
                 // "{1:00}:{2:00}".
                 var added = AddFormating(builder, TimeMask.Minutes, 0, false);
-                added = AddFormating(builder, TimeMask.Seconds, 1, added);
+                added = AddFormating(builder, TimeMask.Seconds, 1, added) || added;
                 AddFormating(builder, TimeMask.Milliseconds, 2, added);
             }
 

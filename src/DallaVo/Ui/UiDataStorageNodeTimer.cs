@@ -133,7 +133,7 @@ namespace DallaVo.Ui
 
                 // Exactly one whole day reads as "24h" instead of "1d", one hour as "60m" and one
                 // minute as "60s". For example, 86400 gives "24h".
-                if (days == 1 && hours == 0)
+                if (days == 1 && hours == 0 && minutes == 0 && seconds == 0)
                 {
                     hours = 24;
                     days = 0;
@@ -141,7 +141,7 @@ namespace DallaVo.Ui
 
                 if (days == 0)
                 {
-                    if (hours == 1 && minutes == 0)
+                    if (hours == 1 && minutes == 0 && seconds == 0)
                     {
                         minutes = secondsPerMinute;
                         hours = 0;

@@ -38,7 +38,7 @@ namespace DallaVo.Ui
         protected override void UnregisterObservers()
         {
             base.UnregisterObservers();
-            RegisterForObservation(enabledSelf);
+            UnregisterForObservation(enabledSelf);
         }
 
         protected override bool Setup()

@@ -1,5 +1,4 @@
 using System;
-using DallaVo.Sound;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;

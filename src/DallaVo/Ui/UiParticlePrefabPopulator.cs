@@ -1,6 +1,4 @@
 using System;
-using DallaVo.Pooling;
-using DallaVo.Spawn;
 using UnityEngine;
 
 namespace DallaVo.Ui

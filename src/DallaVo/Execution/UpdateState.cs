@@ -1,0 +1,7 @@
+namespace DallaVo.Execution
+{
+    public enum UpdateState
+    {
+        Updating
+    }
+}

@@ -1,0 +1,10 @@
+namespace DallaVo.Helper
+{
+	/// <summary>
+	/// Something running that can be cancelled.
+	/// </summary>
+	public interface IHandle
+	{
+		void Cancel();
+	}
+}

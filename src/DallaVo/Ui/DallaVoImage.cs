@@ -1,0 +1,11 @@
+using UnityEngine.UI;
+
+namespace DallaVo.Ui
+{
+    /// <summary>
+    /// The project's image component.
+    /// </summary>
+    public class DallaVoImage : Image
+    {
+    }
+}

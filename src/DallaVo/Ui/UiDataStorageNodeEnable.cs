@@ -1,0 +1,7 @@
+namespace DallaVo.Ui
+{
+    public class UiDataStorageNodeEnable : UiDataStorageNode
+    {
+        public BooleanValue enabledSelf;
+    }
+}

@@ -1,0 +1,7 @@
+namespace DallaVo.Ui
+{
+    public class UiDataStorageNodeParticlePrefab : UiDataStorageNode
+    {
+        public BooleanValue active;
+    }
+}

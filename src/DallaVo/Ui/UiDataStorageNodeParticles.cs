@@ -1,0 +1,7 @@
+namespace DallaVo.Ui
+{
+    public class UiDataStorageNodeParticles : UiDataStorageNode
+    {
+        public ColourValue colour;
+    }
+}

@@ -1,0 +1,6 @@
+namespace DallaVo.Ui
+{
+    public abstract class UiFeedbackPopulator : UiPopulator
+    {
+    }
+}

@@ -1,0 +1,13 @@
+namespace Template
+{
+	public class IdleTemplateGameManager : BaseTemplateGameManager
+	{
+		public enum MenuLayout
+		{
+		}
+
+		public enum MenuState
+		{
+		}
+	}
+}

@@ -1,0 +1,13 @@
+namespace Template
+{
+	public class TemplateGameManager : BaseTemplateGameManager
+	{
+		public enum ContinueLayout
+		{
+		}
+
+		public enum ContinueButton
+		{
+		}
+	}
+}

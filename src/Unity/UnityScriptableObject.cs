@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Unity
+{
+	/// <summary>
+	/// Common base of the project's ScriptableObjects.
+	/// </summary>
+	public class UnityScriptableObject : ScriptableObject
+	{
+	}
+}
