@@ -75,12 +75,12 @@ namespace DallaVo.Ui
         private static void Skew(VertexHelper toFill, Func<VertexHelper, Vector2> minMaxFunc, float skewAngle, float maxAxisDimension, SkewMode mode, UniformSide side)
         {
             var range = minMaxFunc(toFill);
-            var rect = range.y - range.x;
+            var span = range.y - range.x;
 
             // The angle is used as a linear fraction of the size, not as a tangent. At 45 degrees
             // the shift is the full width or height; at 22.5 it is half.
             var angleSkewWeight = skewAngle / maxSkewAngle;
-            var actualHorizontalSkewAmount = maxAxisDimension * angleSkewWeight;
+            var actualSkewAmount = maxAxisDimension * angleSkewWeight;
 
             var vertex = UIVertex.simpleVert;
             var vertexCount = toFill.currentVertCount;
@@ -89,15 +89,15 @@ namespace DallaVo.Ui
             {
                 toFill.PopulateUIVertex(ref vertex, i);
 
-                float currentVertexXPosition;
+                float currentVertexDistance;
 
                 switch (mode)
                 {
                     case SkewMode.Horizontal:
-                        currentVertexXPosition = CalculateDistance(range, vertex.position.y, side);
+                        currentVertexDistance = CalculateDistance(range, vertex.position.y, side);
                         break;
                     case SkewMode.Vertical:
-                        currentVertexXPosition = CalculateDistance(range, vertex.position.x, side);
+                        currentVertexDistance = CalculateDistance(range, vertex.position.x, side);
                         break;
                     default:
                         throw new NotImplementedException($"No such state was found: {mode}");
@@ -105,9 +105,9 @@ namespace DallaVo.Ui
 
                 // Divides by the span of the mesh; a zero-height or zero-width mesh gives a
                 // division by zero.
-                var currentXVertexDistanceWeight = currentVertexXPosition / rect;
+                var currentVertexDistanceWeight = currentVertexDistance / span;
 
-                var skewValue = actualHorizontalSkewAmount * currentXVertexDistanceWeight;
+                var skewValue = actualSkewAmount * currentVertexDistanceWeight;
 
                 switch (mode)
                 {
