@@ -16,7 +16,7 @@ namespace Template
 		/// </summary>
 		public override string GetDisplayName(int index, DallaVo.DataManagement.DataStorageNode[] nodeList)
 		{
-			return (base.GetDisplayName(index, nodeList) + " (" + this.spriteName + ")");
+			return base.GetDisplayName(index, nodeList) + " (" + spriteName + ")";
 		}
 
 	}
