@@ -77,9 +77,8 @@ namespace DallaVo.Hierarchy
 		public GameObject InstantiateChild(GameObject prefab)
 		{
 			var newGameObject = HierarchyHelper.Instantiate(initialiser, prefab);
-			var newTransform = newGameObject.transform;
 			
-			LinkChild(newTransform);
+			LinkChild(newGameObject.transform);
 
 			return newGameObject;
 		}
@@ -91,9 +90,8 @@ namespace DallaVo.Hierarchy
 		public GameObject InstantiateChild(GameObject prefab, Vector3 position, Quaternion rotation)
 		{
 			var newGameObject = HierarchyHelper.Instantiate(initialiser, prefab, position, rotation);
-			var newTransform = newGameObject.transform;
 			
-			LinkChild(newTransform);
+			LinkChild(newGameObject.transform);
 
 			return newGameObject;
 		}

@@ -172,8 +172,7 @@ namespace DallaVo.Ui
 
         public bool HasEnabledInstance()
         {
-            string id;
-            return TryGetEnabledInstance(out id);
+            return TryGetEnabledInstance(out _);
         }
 
         public bool TryGetEnabledInstance(out string identifier)
